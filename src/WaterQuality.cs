@@ -1,0 +1,9 @@
+/// <summary>
+/// Values rise with quality, so they can be compared numerically.
+/// </summary>
+public enum WaterQuality
+{
+    High = 2,
+    Medium = 1,
+    Low = 0,
+}
