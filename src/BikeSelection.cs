@@ -727,6 +727,7 @@ public class BikeSelection : MonoBehaviour {
 
 	public void inAppPurchases(string str)
 	{
+		InAppStore.Buy (str, delegate { PlayerPrefs.SetInt (str, 1); });
 	}
 
 	public void close()

@@ -137,5 +137,6 @@ public class mainSceneHandler : MonoBehaviour
 
 	public void inAppPurchases(string str)
 	{
+		InAppStore.Buy(str, () => PlayerPrefs.SetInt(str, 1));
 	}
 }
