@@ -10,11 +10,9 @@ public class LodTrackSel : MonoBehaviour
     string difficulty;
     public GameObject laps_plus,laps_minus,opp_plus,opp_minus,diffPanel,LapsPanel,OppPanel,easySelct,mediumSelct,hardSelct,track1,track2,track3,track4,track5,trackNext,trackPrev;
     public Text lapsText, oppText;
-    // Start is called before the first frame update
-    void Start()
+    // Awake runs once, before the first OnEnable, so LodChecker shows the difficulty stored here.
+    void Awake()
     {
-        // Start runs once, after the first OnEnable, so this resets the stored difficulty to Easy
-        // after LodChecker has already shown the saved one.
         difficulty = "Easy";
         PlayerPrefs.SetString("DifficultySel", difficulty);
         PlayerPrefs.SetString("Tracks", "First");

@@ -43,17 +43,20 @@ public class bikersStandings : MonoBehaviour {
             TotalTime[i]=PlayerPrefs.GetFloat(PosCalculator.instance.allRaceBikes[i].name+"totalTime");
             finish_L_Counter[i]=PlayerPrefs.GetInt(PosCalculator.instance.allRaceBikes[i].name+"Fnsh_Lin_Crsdd");
         }
-        // Bubble sort into descending total time, swapping names alongside so each name stays
-        // paired with its time. The fastest totals end up at the highest indices.
+        // Bubble sort into descending total time, swapping names and finish-line counts alongside
+        // so each stays paired with its time. The fastest totals end up at the highest indices.
         for (int write = TotalTime.Length - 1; write >= 0; write-- ){
             for (int sort = 1; sort <= write; sort++ ){
                 if (TotalTime[sort - 1] < TotalTime[sort] ){
                     float tempp= TotalTime [sort - 1];
                     string tempp2= racersTotalTime [sort - 1];
+                    int tempp3= finish_L_Counter [sort - 1];
                     TotalTime [sort - 1] = TotalTime [sort] ;
                     racersTotalTime[sort - 1] = racersTotalTime [sort] ;
+                    finish_L_Counter[sort - 1] = finish_L_Counter [sort] ;
                     TotalTime [sort] = tempp;
                     racersTotalTime[sort]=tempp2;
+                    finish_L_Counter[sort]=tempp3;
                 }
             }
         }
@@ -70,8 +73,6 @@ public class bikersStandings : MonoBehaviour {
 		// Champion text only appears once the race on championship track 4 is complete.
 		if(PlayerPrefs.GetString("ModeSel")=="ChampionShip" && PlayerPrefs.GetInt("champTrackNo")==4 && GameController.instance.isComplete){
            winnerText.SetActive(true);
-           // finish_L_Counter is not reordered by the sort, so the crossings check above reads
-           // counts by original racer index while the times are sorted.
            winnerText.transform.GetChild(0).GetComponent<Text>().text = "ChampionShip \nEnded. \nWinner is \n "+ racersTotalTime[tempk];
 		}
 		else{
@@ -135,7 +136,7 @@ void knockOutinitRaceBikers() {
                nameText[i].text= PosCalculator.instance.allRaceBikes[i].name;
                 }
                 else{
-               nameText[PlayerPrefs.GetInt("Opponents")].text="[淘汰]";
+               nameText[i].text="[淘汰]";
                totalRacers[i].GetComponent<Image>().color=Color.red;
            }
            bestTimeText[i].text= showTime(PlayerPrefs.GetFloat(PosCalculator.instance.allRaceBikes[i].name+PlayerPrefs.GetString("ModeSel")+Application.loadedLevelName));

@@ -83,7 +83,6 @@ public class mainSceneHandler : MonoBehaviour
 	/// </summary>
 	public void activeAskPanel()
 	{
-		// askPanel is turned off by none of the other switches here.
 		askPanel.SetActive(true);
 		mainMenu.SetActive(false);
 		garageBike.SetActive(false);
@@ -95,6 +94,7 @@ public class mainSceneHandler : MonoBehaviour
 
 	public void activeMenu()
 	{
+		askPanel.SetActive(false);
 		mainMenu.SetActive(true);
 		garageBike.SetActive(false);
 		garagePlayer.SetActive(false);
@@ -105,6 +105,7 @@ public class mainSceneHandler : MonoBehaviour
 
 	public void activeGarageBike()
 	{
+		askPanel.SetActive(false);
 		mainMenu.SetActive(false);
 		garageBike.SetActive(true);
 		garagePlayer.SetActive(false);
@@ -117,6 +118,7 @@ public class mainSceneHandler : MonoBehaviour
 
 	public void activeGaragePlayer()
 	{
+		askPanel.SetActive(false);
 		mainMenu.SetActive(false);
 		garageBike.SetActive(false);
 		garagePlayer.SetActive(true);
@@ -127,6 +129,7 @@ public class mainSceneHandler : MonoBehaviour
 
 	public void activeLodtracks()
 	{
+		askPanel.SetActive(false);
 		mainMenu.SetActive(false);
 		garageBike.SetActive(false);
 		garagePlayer.SetActive(false);
