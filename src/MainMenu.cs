@@ -587,18 +587,19 @@ public class MainMenu : MonoBehaviour
 
 	public void resetKnockout()
 	{
-		// Each rider key is cleared to nothing; the knockout flag is set last to reset.
-		PlayerPrefs.SetString("Anderson", "nothing");
-		PlayerPrefs.SetString("Jessy", "nothing");
-		PlayerPrefs.SetString("Stark", "nothing");
-		PlayerPrefs.SetString("Peter", "nothing");
-		PlayerPrefs.SetString("Elliot", "nothing");
-		PlayerPrefs.SetString("Rock", "nothing");
-		PlayerPrefs.SetString("Clark", "nothing");
-		PlayerPrefs.SetString("Aaron", "nothing");
-		PlayerPrefs.SetString("Sammy", "nothing");
-		PlayerPrefs.SetString("Edward", "nothing");
-		PlayerPrefs.SetString("Hector", "nothing");
+		// Each rider key, under the racer names the standings store knockouts by, is cleared to
+		// nothing; the knockout flag is set last to reset.
+		PlayerPrefs.SetString("阿北", "nothing");
+		PlayerPrefs.SetString("阿南", "nothing");
+		PlayerPrefs.SetString("明川", "nothing");
+		PlayerPrefs.SetString("岚", "nothing");
+		PlayerPrefs.SetString("志远", "nothing");
+		PlayerPrefs.SetString("乐乐", "nothing");
+		PlayerPrefs.SetString("晴川", "nothing");
+		PlayerPrefs.SetString("路人甲", "nothing");
+		PlayerPrefs.SetString("炮兵乙", "nothing");
+		PlayerPrefs.SetString("流氓丙", "nothing");
+		PlayerPrefs.SetString("土匪丁", "nothing");
 		PlayerPrefs.SetString("isKnockOut", "reset");
 	}
 
