@@ -123,7 +123,7 @@ public static class Commands
 			case Text text:
 				return $" \"{text.text}\"";
 			case Image image:
-				Sprite sprite = image.overrideSprite ?? image.sprite;
+				Sprite sprite = image.overrideSprite;
 				return " [image" + (image.enabled ? "" : " off") + (image.fillAmount < 1f ? $" fill {image.fillAmount:0.0#}" : "")
 					+ (image.color.Equals(Color.white) ? "" : " " + image.color) + (sprite != null ? " " + sprite.name : "") + "]";
 			case Button button:

@@ -1,5 +1,5 @@
 // Stand-in for the ad network's bridge (there is no ad service here): interstitials and the privacy
-// policy are printed, and every rewarded video counts as watched to its end.
+// policy are printed, and every rewarded video is reported watched to its end.
 using UnityEngine;
 
 public class AndroidTool
@@ -7,8 +7,6 @@ public class AndroidTool
 	public delegate void AdCallBack();
 
 	public static AndroidTool single = new AndroidTool();
-
-	public int videosWatched;
 
 	/// <summary>An interstitial ad.</summary>
 	public void Ad2Func()
@@ -20,7 +18,6 @@ public class AndroidTool
 	public void CallAdEvent(AndroidToolEnum type, AdCallBack callBack)
 	{
 		MonoBehaviour.print("ad: " + type + " watched");
-		videosWatched++;
 		if (callBack != null)
 		{
 			callBack();

@@ -20,7 +20,7 @@ namespace UnityEngine
 		static string pendingScene;
 		static KeyCode? pendingKey;
 		internal static KeyCode? keyUp;
-		internal static double gameTime;
+		static double gameTime;
 
 		public static bool quitRequested;
 
@@ -135,7 +135,7 @@ namespace UnityEngine
 		/// <summary>SetActive changed whether the object is active in the hierarchy: tell its subtree.</summary>
 		internal static void ActivationChanged(GameObject go, bool nowActive)
 		{
-			if (building || !go.activeSelf && nowActive)
+			if (building)
 				return;
 			foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
 			{

@@ -66,7 +66,6 @@ namespace UnityEngine.UI
 		float fill = 1f;
 
 		public Color color = Color.white;
-		public Sprite sprite;
 		public Sprite overrideSprite;
 
 		/// <summary>Kept within 0–1, as Unity does.</summary>

@@ -16,8 +16,6 @@ namespace UnityEngine
 			if (go != null)
 				go.keptOnLoad = true;
 		}
-
-		public override string ToString() => name;
 	}
 
 	public class GameObject : Object
@@ -115,11 +113,7 @@ namespace UnityEngine
 		public Vector3 position;
 		public Vector3 eulerAngles;
 
-		public Transform parent
-		{
-			get => parentTransform;
-			set => SetParent(value);
-		}
+		public Transform parent => parentTransform;
 
 		public void SetParent(Transform newParent)
 		{

@@ -65,7 +65,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		Escape
 	}
 
@@ -91,7 +90,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float timeScale = 1f;
-		public static float time => (float)Engine.gameTime;
 	}
 
 	public static class AudioListener
