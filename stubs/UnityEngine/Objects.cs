@@ -45,13 +45,7 @@ namespace UnityEngine
 				Engine.ActivationChanged(this, !was);
 		}
 
-		public T GetComponent<T>() where T : Component
-		{
-			foreach (Component c in components)
-				if (c is T t)
-					return t;
-			return null;
-		}
+		public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 
 		public T[] GetComponents<T>() where T : Component => components.OfType<T>().ToArray();
 
@@ -87,18 +81,12 @@ namespace UnityEngine
 
 	public class Component : Object
 	{
-		GameObject owner;
-
-		public GameObject gameObject
-		{
-			get => owner;
-			internal set => owner = value;
-		}
+		public GameObject gameObject { get; internal set; }
 
 		public override string name
 		{
-			get => owner.name;
-			set => owner.name = value;
+			get => gameObject.name;
+			set => gameObject.name = value;
 		}
 
 		public Transform transform => gameObject.transform;
