@@ -587,8 +587,8 @@ public class MainMenu : MonoBehaviour
 
 	public void resetKnockout()
 	{
-		// Each rider key, under the racer names the standings store knockouts by, is cleared to
-		// nothing; the knockout flag is set last to reset.
+		// Each rider key, under the racer names the standings store knockouts by, and the player's,
+		// under "playerNamee", is cleared to nothing; the knockout flag is set last to reset.
 		PlayerPrefs.SetString("阿北", "nothing");
 		PlayerPrefs.SetString("阿南", "nothing");
 		PlayerPrefs.SetString("明川", "nothing");
@@ -600,6 +600,7 @@ public class MainMenu : MonoBehaviour
 		PlayerPrefs.SetString("炮兵乙", "nothing");
 		PlayerPrefs.SetString("流氓丙", "nothing");
 		PlayerPrefs.SetString("土匪丁", "nothing");
+		PlayerPrefs.SetString(PlayerPrefs.GetString("playerNamee"), "nothing");
 		PlayerPrefs.SetString("isKnockOut", "reset");
 	}
 

@@ -109,6 +109,21 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
+	public void ResetKnockoutLetsAKnockedOutPlayerPassTheNextKnockout()
+	{
+		Race("KnockOut", 3);
+		Do("move Ann -7");
+		Finish();
+		Menu();
+		Do("click MainMenu.resetKnockout");
+		Race("KnockOut", 3);
+		Do("move Ann 5");
+		Finish();
+		Do("click bikersStandings.startBtnFtn");
+		Assert.True(Get<GameController>().completeDlg.activeSelf);
+	}
+
+	[Fact]
 	public void KnockedOutRacerIsLabelledInItsOwnRow()
 	{
 		PlayerPrefs.SetString("阿南", "KnockOut");
