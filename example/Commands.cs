@@ -79,7 +79,10 @@ public static class Commands
 		return (component, parts[1]);
 	}
 
-	static GameObject Named(string name) => Engine.Find(name) ?? throw new ArgumentException("no object " + name);
+	/// <summary>Of the objects of that name, the first on the open part of the scene (parent active, or none), else the first.</summary>
+	static GameObject Named(string name) =>
+		Engine.Objects.Where(o => o.name == name).OrderBy(o => o.transform.parent?.gameObject.activeInHierarchy == false).FirstOrDefault()
+		?? throw new ArgumentException("no object " + name);
 
 	static object Convert(string value, Type type) =>
 		type == typeof(string) ? value : System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
@@ -95,7 +98,7 @@ public static class Commands
 			PlayerPrefs.SetString(key, value);
 	}
 
-	/// <summary>Each active object under its parent, with what it draws.</summary>
+	/// <summary>Each active object under its parent, with what it draws and its y angle when turned.</summary>
 	public static string Show(GameObject top)
 	{
 		var screen = new StringBuilder();
@@ -111,6 +114,8 @@ public static class Commands
 		screen.Append(new string(' ', 2 * depth)).Append(go.name);
 		foreach (Component c in go.GetComponents<Component>())
 			screen.Append(Describe(c));
+		if (go.transform.eulerAngles.y != 0f)
+			screen.Append($" [turned {go.transform.eulerAngles.y:0}°]");
 		screen.AppendLine();
 		for (int i = 0; i < go.transform.childCount; i++)
 			Show(go.transform.GetChild(i).gameObject, depth + 1, screen);
