@@ -12,7 +12,7 @@ public class MenuTests : GameTest
 		Assert.Equal("splash", Application.loadedLevelName);
 		Do("wait 0.1");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
-		Assert.NotNull(Engine.Find("GameMusicSetter"));
+		Assert.NotNull(Get<GameMusicSetter>());
 	}
 
 	[Fact]

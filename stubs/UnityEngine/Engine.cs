@@ -29,8 +29,6 @@ namespace UnityEngine
 		/// <summary>Every object of the loaded scene and those kept across loads, in creation order.</summary>
 		public static IReadOnlyList<GameObject> Objects => objects;
 
-		public static GameObject Find(string name) => objects.FirstOrDefault(o => o.name == name);
-
 		/// <summary>The first component, active or not, whose class has that name.</summary>
 		public static Component FindComponent(string typeName) =>
 			objects.SelectMany(o => o.components).FirstOrDefault(c => c.GetType().Name == typeName);
