@@ -78,8 +78,9 @@ public class BikeSelection : MonoBehaviour {
 		speedVideoText.text = SpeedVideoCounter.ToString ();
 		brakingVideoText.text = BrakingVideoCounter.ToString ();
 
-		// updateCostume runs before the bars and prices are drawn, with bikeTextNo as set in the
-		// Inspector, and it saves that value as "BikeCostume".
+		// updateCostume runs before the bars and prices are drawn, with the saved "BikeCostume", or
+		// bikeTextNo as set in the Inspector when none is saved yet.
+		bikeTextNo = PlayerPrefs.GetInt ("BikeCostume", bikeTextNo);
 		updateCostume ();
 		updateBarsAndPrices ();
 	}

@@ -17,6 +17,7 @@ public class StoreController : MonoBehaviour {
     public Text textBikePower,Brakingtext,TurningText,FuelTanktext,EngineOiltext;
 // Use this for initialization
 void Start () {
+        bikeTextNo = PlayerPrefs.GetInt("BikeCostume");
         updateCostume();
 
     }

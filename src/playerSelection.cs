@@ -65,6 +65,7 @@ public class playerSelection : MonoBehaviour
         WinVideoText.text = winVideoCounter.ToString();
         skillVideoText.text = SkillVideoCounter.ToString();
         updateBarsAndPrices();
+        bikerTextNo = PlayerPrefs.GetInt("BikerCostume", bikerTextNo);
         updateCostume();
 
     }

@@ -48,6 +48,7 @@ public class GarageTests : GameTest
 
 		Do("click LodTrackSel.playbtnFtn", "click playerSelection.nextBtn");
 		Assert.Equal("store", Application.loadedLevelName);
+		Assert.Equal("bikerText[8]", RiderGarage().bikerRend.material.mainTexture.name);
 	}
 
 	[Fact]
@@ -120,6 +121,9 @@ public class GarageTests : GameTest
 		Do("click BikeSelection.purcahseRed", "click BikeSelection.OnWatchVideo blue");
 		Assert.Equal((2000, 0, 0), (Cash, PlayerPrefs.GetInt("unlockText5"), PlayerPrefs.GetInt("unlockText3")));
 		Assert.Equal(3, PlayerPrefs.GetInt("BikeCostume"));
+		Assert.Equal("bikeText[3]", garage.bikeRend.material.mainTexture.name);
+		Do("load store", "click StoreController.GotoModeSel");
+		garage = Get<BikeSelection>();
 		Assert.Equal("bikeText[3]", garage.bikeRend.material.mainTexture.name);
 
 		Do("click BikeSelection.upgradesOpen", "click BikeSelection.purchaseNitro", "click BikeSelection.OnWatchVideo speed", "click BikeSelection.purchaseBraking");

@@ -49,7 +49,8 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) => Put(Values.floats, key, value);
 		public static void SetString(string key, string value) => Put(Values.strings, key, value);
 
-		public static int GetInt(string key) => Values.ints.TryGetValue(key, out int v) ? v : 0;
+		public static int GetInt(string key) => GetInt(key, 0);
+		public static int GetInt(string key, int defaultValue) => Values.ints.TryGetValue(key, out int v) ? v : defaultValue;
 		public static float GetFloat(string key) => Values.floats.TryGetValue(key, out float v) ? v : 0f;
 		public static string GetString(string key) => GetString(key, "");
 		public static string GetString(string key, string defaultValue) => Values.strings.TryGetValue(key, out string v) ? v : defaultValue;
