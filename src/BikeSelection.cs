@@ -104,7 +104,7 @@ public class BikeSelection : MonoBehaviour {
 			nitroVideoCounter = PlayerPrefs.GetInt ("nitroVideoCount");
 			nitroVideoText.text = nitroVideoCounter.ToString ();
 			nitroTextPrice = PlayerPrefs.GetInt ("upgradeNitro") * 1000;
-			nitroPriceText.text = (nitroTextPrice).ToString ();
+			nitroPriceText.text = nitroTextPrice.ToString ();
 		}
 		nitroBars (PlayerPrefs.GetInt ("upgradeNitro"));
 
@@ -118,7 +118,7 @@ public class BikeSelection : MonoBehaviour {
 			SpeedVideoCounter = PlayerPrefs.GetInt ("speedVideoCount");
 			speedVideoText.text = SpeedVideoCounter.ToString();
 			SpeedTextPrice = PlayerPrefs.GetInt ("upgradeSpeed") * 1000;
-			speedPriceText.text = (SpeedTextPrice).ToString();
+			speedPriceText.text = SpeedTextPrice.ToString();
 		}
 		speedBars (PlayerPrefs.GetInt ("upgradeSpeed"));
 
@@ -132,7 +132,7 @@ public class BikeSelection : MonoBehaviour {
 			handlingVideoCounter = PlayerPrefs.GetInt ("HandlingVideoCount");
 			handlingVideoText.text = handlingVideoCounter.ToString ();
 			handlingTextPrice = PlayerPrefs.GetInt ("upgradeHandling") * 1000;
-			handlingPriceText.text = (handlingTextPrice).ToString ();
+			handlingPriceText.text = handlingTextPrice.ToString ();
 		}
 		handlingBars (PlayerPrefs.GetInt ("upgradeHandling"));
 
@@ -146,7 +146,7 @@ public class BikeSelection : MonoBehaviour {
 			BrakingVideoCounter = PlayerPrefs.GetInt ("BrakingVideoCount");
 			brakingVideoText.text = BrakingVideoCounter.ToString ();
 			BrakingTextPrice = PlayerPrefs.GetInt ("upgradeBraking") * 1000;
-			brakingPriceText.text = (BrakingTextPrice).ToString ();
+			brakingPriceText.text = BrakingTextPrice.ToString ();
 		}
 		brakingBars (PlayerPrefs.GetInt ("upgradeBraking"));
 	}
@@ -155,22 +155,22 @@ public class BikeSelection : MonoBehaviour {
 	{
 		// Maps a level of 1–10 to a fillAmount of 0.1–1.0. At level 10 the back bar gets 1.1,
 		// which Image.fillAmount clamps to 1.
-		float num = (float)amount / 10;
-		nitroBarFront.fillAmount = num;
-		nitroBarBack.fillAmount = num + backFill;
+		float fill = (float)amount / 10;
+		nitroBarFront.fillAmount = fill;
+		nitroBarBack.fillAmount = fill + backFill;
 
-		nitroUpgradFront.fillAmount = num;
-		nitroUpgradeBack.fillAmount = num + backFill;
+		nitroUpgradFront.fillAmount = fill;
+		nitroUpgradeBack.fillAmount = fill + backFill;
 	}
 
 	void speedBars( int amount )
 	{
-		float num = (float)amount / 10;
-		speedBarFront.fillAmount = num;
-		speedBarBack.fillAmount = num + backFill;
+		float fill = (float)amount / 10;
+		speedBarFront.fillAmount = fill;
+		speedBarBack.fillAmount = fill + backFill;
 
-		speedUpgradFront.fillAmount = num;
-		speedUpgradeBack.fillAmount = num + backFill;
+		speedUpgradFront.fillAmount = fill;
+		speedUpgradeBack.fillAmount = fill + backFill;
 	}
 
 	/// <summary>
@@ -179,22 +179,22 @@ public class BikeSelection : MonoBehaviour {
 	/// </summary>
 	void handlingBars( float amount )
 	{
-		float num = (float)amount / 10;
-		handlingBarFront.fillAmount = num;
-		handlingBarBack.fillAmount = num + backFill;
+		float fill = amount / 10;
+		handlingBarFront.fillAmount = fill;
+		handlingBarBack.fillAmount = fill + backFill;
 
-		handlingUpgradFront.fillAmount = num;
-		handlingUpgradeBack.fillAmount = num + backFill;
+		handlingUpgradFront.fillAmount = fill;
+		handlingUpgradeBack.fillAmount = fill + backFill;
 	}
 
 	void brakingBars( float amount )
 	{
-		float num = (float)amount / 10;
-		brakingBarFront.fillAmount = num;
-		brakingBarBack.fillAmount = num + backFill;
+		float fill = amount / 10;
+		brakingBarFront.fillAmount = fill;
+		brakingBarBack.fillAmount = fill + backFill;
 
-		brakingUpgradFront.fillAmount = num;
-		brakingUpgradeBack.fillAmount = num + backFill;
+		brakingUpgradFront.fillAmount = fill;
+		brakingUpgradeBack.fillAmount = fill + backFill;
 	}
 
 	void OnEnable()
@@ -817,7 +817,7 @@ public class BikeSelection : MonoBehaviour {
 		// Store video reward: 500 cash, with the label updated at once, not on the next frame.
 		AndroidTool.single.CallAdEvent (AndroidToolEnum.Video, delegate {
 			PlayerPrefs.SetInt ("TotalCash", PlayerPrefs.GetInt ("TotalCash") + 500);
-			cashText.text = PlayerPrefs.GetInt ("TotalCash") + string.Empty;
+			cashText.text = PlayerPrefs.GetInt ("TotalCash").ToString ();
 		});
 	}
 }
