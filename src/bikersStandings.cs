@@ -9,13 +9,12 @@ public class bikersStandings : MonoBehaviour {
     public   Text[] bestTimeText;
     public  Image[] flagImg;
     public Sprite[] flags;
-    string timerFormat;
     int playerSkip;
     public   float[] TotalTime;
     int[] finish_L_Counter;
     public   string[] racersTotalTime;
     public   GameObject winnerText;
-    int tempk;
+    int winnerIndex;
     bool helpPos=false;
        void Start() {
 		helpPos = false;
@@ -62,18 +61,18 @@ public class bikersStandings : MonoBehaviour {
         }
 
         // Scans from the fastest end for the first racer with a nonzero total and more than 4
-        // finish-line crossings. Setting k to -1 ends the loop. If no racer qualifies, tempk keeps
-        // its earlier value, which starts at 0.
+        // finish-line crossings. Setting k to -1 ends the loop. If no racer qualifies, winnerIndex
+        // keeps its earlier value, which starts at 0.
         for(int k=TotalTime.Length-1;k >= 0;k--){
             if(TotalTime[k]!=0 && finish_L_Counter[k] > 4){
-                tempk=k;
+                winnerIndex=k;
                 k= -1;
             }
         }
 		// Champion text only appears once the race on championship track 4 is complete.
 		if(PlayerPrefs.GetString("ModeSel")=="ChampionShip" && PlayerPrefs.GetInt("champTrackNo")==4 && GameController.instance.isComplete){
            winnerText.SetActive(true);
-           winnerText.transform.GetChild(0).GetComponent<Text>().text = "ChampionShip \nEnded. \nWinner is \n "+ racersTotalTime[tempk];
+           winnerText.transform.GetChild(0).GetComponent<Text>().text = "ChampionShip \nEnded. \nWinner is \n "+ racersTotalTime[winnerIndex];
 		}
 		else{
            winnerText.SetActive(false);
@@ -203,8 +202,7 @@ else { flagImg[j].overrideSprite=flags[8];}
         System.TimeSpan t =System.TimeSpan.FromSeconds(timer);
        // Only the Minutes and Seconds parts are shown, so hours drop out. For example, 125.7 s
        // shows "02:05", and 3725 s also shows "02:05".
-       timerFormat = string.Format("{0:D2}:{1:D2}", t.Minutes, t.Seconds);
-       return timerFormat;
+       return string.Format("{0:D2}:{1:D2}", t.Minutes, t.Seconds);
    }
     void Update() {
 
