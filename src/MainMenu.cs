@@ -109,7 +109,7 @@ public class MainMenu : MonoBehaviour
 	void Update()
 	{
 		// Rewritten every frame so the label follows changes made elsewhere.
-		ageText.text = PlayerPrefs.GetString("playerAge").ToString();
+		ageText.text = PlayerPrefs.GetString("playerAge");
 		if(Input.GetKeyUp(KeyCode.Escape))
 		{
 			// Escape closes the first open panel in the order profile, more, control, sound; only
@@ -681,9 +681,7 @@ public class MainMenu : MonoBehaviour
 	#region Tips
 	string GenerateRandomTips()
 	{
-		int rand = Random.Range(0, tips.Length);
-
-		return tips[rand];
+		return tips[Random.Range(0, tips.Length)];
 
 	}
 	#endregion 
