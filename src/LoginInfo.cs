@@ -51,7 +51,7 @@ public class LoginInfo : MonoBehaviour
 		{
 			// The key exists but is empty here, so the default argument is ignored; the text is
 			// refreshed from the saved value in Name.
-			playerNameAtMenu.text = playerName.text = PlayerPrefs.GetString("playerNamee", "Guest"); ;
+			playerNameAtMenu.text = playerName.text = PlayerPrefs.GetString("playerNamee", "Guest");
 			PlayerPrefs.SetString("playerNamee", "Guest");
 		}
 		if (PlayerPrefs.GetString("countryNamee").Length != 0)
@@ -60,7 +60,7 @@ public class LoginInfo : MonoBehaviour
 		}
 		else
 		{
-			countryName.text = PlayerPrefs.GetString("countryNamee", "America"); ;
+			countryName.text = PlayerPrefs.GetString("countryNamee", "America");
 			PlayerPrefs.SetString("countryNamee", "America");
 		}
 		if (PlayerPrefs.GetString("playerAge").Length != 0)
@@ -69,7 +69,7 @@ public class LoginInfo : MonoBehaviour
 		}
 		else
 		{
-			Age.text = PlayerPrefs.GetString("playerAge", "N/A"); ;
+			Age.text = PlayerPrefs.GetString("playerAge", "N/A");
 			PlayerPrefs.SetString("playerAge", "N/A");
 		}
 
@@ -93,11 +93,11 @@ public class LoginInfo : MonoBehaviour
 		}
 		playerNameAtMenu.text = playerName.text = PlayerPrefs.GetString("playerNamee");
 	}
-	public void Country(string namee)
+	public void Country(string country)
 	{
-		if (namee.Length != 0)
+		if (country.Length != 0)
 		{
-			PlayerPrefs.SetString("countryNamee", namee);
+			PlayerPrefs.SetString("countryNamee", country);
 		}
 		else
 		{
