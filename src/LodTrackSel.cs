@@ -107,8 +107,6 @@ public class LodTrackSel : MonoBehaviour
             trackNext.SetActive(true);
             // Track 1 is the first, so the back arrow is hidden.
             trackPrev.SetActive(false);
-            trackNext.SetActive(true);
-            trackPrev.SetActive(false);
             PlayerPrefs.SetString("Tracks", "First");
         }
         else if (track3.activeSelf)

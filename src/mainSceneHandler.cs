@@ -111,7 +111,6 @@ public class mainSceneHandler : MonoBehaviour
 		garagePlayer.SetActive(false);
 		lodtracksPanel.SetActive(false);
 		garageObjs.SetActive(true);
-		garageObjs.SetActive(true);
 		backImg.enabled = false;
 		
 	}
