@@ -47,15 +47,15 @@ public class bikersStandings : MonoBehaviour {
         for (int write = TotalTime.Length - 1; write >= 0; write-- ){
             for (int sort = 1; sort <= write; sort++ ){
                 if (TotalTime[sort - 1] < TotalTime[sort] ){
-                    float tempp= TotalTime [sort - 1];
-                    string tempp2= racersTotalTime [sort - 1];
-                    int tempp3= finish_L_Counter [sort - 1];
+                    float swapTime= TotalTime [sort - 1];
+                    string swapName= racersTotalTime [sort - 1];
+                    int swapCrossings= finish_L_Counter [sort - 1];
                     TotalTime [sort - 1] = TotalTime [sort] ;
                     racersTotalTime[sort - 1] = racersTotalTime [sort] ;
                     finish_L_Counter[sort - 1] = finish_L_Counter [sort] ;
-                    TotalTime [sort] = tempp;
-                    racersTotalTime[sort]=tempp2;
-                    finish_L_Counter[sort]=tempp3;
+                    TotalTime [sort] = swapTime;
+                    racersTotalTime[sort]=swapName;
+                    finish_L_Counter[sort]=swapCrossings;
                 }
             }
         }
