@@ -142,27 +142,27 @@ public class playerSelection : MonoBehaviour
     /// </summary>
     void XpBars(int amount)
     {
-        float a = amount/ 10f;
-        XpBarFront.fillAmount = a ;
-        XpBarBack.fillAmount = a +backFill;
-        XpUpgradFront.fillAmount = a ;
-        XpUpgradeBack.fillAmount = a + backFill;
+        float fill = amount/ 10f;
+        XpBarFront.fillAmount = fill ;
+        XpBarBack.fillAmount = fill +backFill;
+        XpUpgradFront.fillAmount = fill ;
+        XpUpgradeBack.fillAmount = fill + backFill;
     }
     void WinBars(int amount)
     {
-        float a = amount/ 10f;
-        winBarFront.fillAmount = a ;
-        winBarBack.fillAmount =a + backFill;
-        winUpgradFront.fillAmount = a ;
-        winUpgradeBack.fillAmount = a + backFill;
+        float fill = amount/ 10f;
+        winBarFront.fillAmount = fill ;
+        winBarBack.fillAmount =fill + backFill;
+        winUpgradFront.fillAmount = fill ;
+        winUpgradeBack.fillAmount = fill + backFill;
     }
     void SkillBars(float amount)
     {
-        float a = amount / 10f;
-        skillBarFront.fillAmount = a;
-        skillBarBack.fillAmount = a + backFill;
-        skillUpgradFront.fillAmount = a;
-        skillUpgradeBack.fillAmount = a + backFill;
+        float fill = amount / 10f;
+        skillBarFront.fillAmount = fill;
+        skillBarBack.fillAmount = fill + backFill;
+        skillUpgradFront.fillAmount = fill;
+        skillUpgradeBack.fillAmount = fill + backFill;
     }
     public void openUpgrades()
     {
